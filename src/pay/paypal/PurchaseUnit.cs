@@ -1,0 +1,7 @@
+namespace WinMRDCToolLibrary.Pay.Paypal
+{
+    public class PurchaseUnit
+    {
+        public Amount amount { get; set; }
+    }
+}
