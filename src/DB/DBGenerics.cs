@@ -19,7 +19,7 @@ namespace WinMRDCToolLibrary.DB
                     Sugardb = new SqlSugarScope(new ConnectionConfig()
                     {
                         ConnectionString = "server=localhost;port=3306;user=root;password=YOUR_DB_PASSWORD;database=mrdc-web;SSL Mode=None",//连接符字串
-                        DbType = DbType.MySql,//数据库类型
+                        DbType = SqlSugar.DbType.MySql,//数据库类型
                         IsAutoCloseConnection = true, //不设成true要手动close,
                         MoreSettings = new ConnMoreSettings()
                         {
