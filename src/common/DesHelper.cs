@@ -39,7 +39,7 @@ namespace WinMRDCToolLibrary.Common
                 MemoryStream ms = new MemoryStream(inputByteArray);
                 CryptoStream cs = new CryptoStream(ms, cTransform, CryptoStreamMode.Read);
                 StreamReader ss = new StreamReader(cs, Encoding.Unicode);
-                string plain_text = ss.ReadToEnd();
+                string plain_text = ss.ReadToEnd().TrimEnd('\0');
                 return new Response(true, plain_text);
             }
             catch
