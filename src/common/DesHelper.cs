@@ -11,12 +11,12 @@ namespace WinMRDCToolLibrary.Common
         public static string Encrypt(string plain_text, string key)
         {
             byte[] keyArray = Encoding.Default.GetBytes(key);
-            SymmetricAlgorithm des = Rijndael.Create();
-            des.Key = keyArray;
-            des.Mode = System.Security.Cryptography.CipherMode.ECB;
-            des.Padding = System.Security.Cryptography.PaddingMode.Zeros;
+            SymmetricAlgorithm aes = Rijndael.Create();
+            aes.Key = keyArray;
+            aes.Mode = System.Security.Cryptography.CipherMode.ECB;
+            aes.Padding = System.Security.Cryptography.PaddingMode.Zeros;
             MemoryStream ms = new MemoryStream();
-            CryptoStream cs = new CryptoStream(ms, des.CreateEncryptor(), CryptoStreamMode.Write);
+            CryptoStream cs = new CryptoStream(ms, aes.CreateEncryptor(), CryptoStreamMode.Write);
             byte[] inputByteArray = Encoding.Unicode.GetBytes(plain_text);
             cs.Write(inputByteArray, 0, inputByteArray.Length);
             cs.FlushFinalBlock();
@@ -29,12 +29,12 @@ namespace WinMRDCToolLibrary.Common
             try
             {
                 byte[] keyArray = Encoding.Default.GetBytes(key);
-                SymmetricAlgorithm des = Rijndael.Create();
-                des.Key = keyArray;
-                des.Mode = System.Security.Cryptography.CipherMode.ECB;
-                des.Padding = System.Security.Cryptography.PaddingMode.Zeros;
+                SymmetricAlgorithm aes = Rijndael.Create();
+                aes.Key = keyArray;
+                aes.Mode = System.Security.Cryptography.CipherMode.ECB;
+                aes.Padding = System.Security.Cryptography.PaddingMode.Zeros;
 
-                ICryptoTransform cTransform = des.CreateDecryptor();
+                ICryptoTransform cTransform = aes.CreateDecryptor();
                 byte[] inputByteArray = Convert.FromBase64String(cipher_text);
                 MemoryStream ms = new MemoryStream(inputByteArray);
                 CryptoStream cs = new CryptoStream(ms, cTransform, CryptoStreamMode.Read);
