@@ -18,7 +18,7 @@ namespace WinMRDCToolLibrary.Model.RDCWeb
             uid = Guid.NewGuid().ToString();
             email = _email;
             pass = _pass;
-            create_time = DateTime.Now; ;
+            create_time = DateTime.Now;
             status = 1;
         }
         /// <summary>
@@ -54,15 +54,15 @@ namespace WinMRDCToolLibrary.Model.RDCWeb
 
         public static RDCUser addDefault(string email,string pass)
         {
-            RDCUser rDCUser = RDCUser.getByEmail(email);
-            if(rDCUser != null)
+            RDCUser user = RDCUser.getByEmail(email);
+            if(user != null)
             {
-                return rDCUser;
+                return user;
             }
-            rDCUser = new RDCUser(email, pass);
-            rDCUser.add();
-            rDCUser = RDCUser.getByUID(rDCUser.uid);
-            return rDCUser;
+            user = new RDCUser(email, pass);
+            user.add();
+            user = RDCUser.getByUID(user.uid);
+            return user;
         }
 
         public bool add()
