@@ -289,7 +289,7 @@ namespace WinMRDCToolLibrary.Common
                 request.Abort();
                 r.ok = true;
                 r.msg = "请求接口成功";
-                r.data = sb.ToString(); ;
+                r.data = sb.ToString();
             }
             catch (Exception exception)
             {
