@@ -51,11 +51,10 @@ namespace WinMRDCToolLibrary.DB
         /// <returns></returns>
         public List<T> GetPageList<T>(int? pageIndex, int? pageSize, string condition, SugarParameter[] parameters, string orderByString, ref int count) where T : class, new()
         {
-            var list = Sugardb.Queryable<T>().
+            return Sugardb.Queryable<T>().
                 Where(condition, parameters).
                 OrderBy(orderByString).
                 ToPageList(pageIndex != null && pageIndex.Value > 0 ? pageIndex.Value : 1, pageSize != null && pageSize.Value > 0 ? pageSize.Value : 10, ref count);
-            return list;
         }
         #endregion
         #region 查询多表分页
@@ -79,11 +78,10 @@ namespace WinMRDCToolLibrary.DB
                     query = query.AddJoinInfo(join.TableName, join.ShortName, join.OnWhereList, join.JoinType);
                 }
             }
-            var list = query.Where(condition, parameters).
+            return query.Where(condition, parameters).
                 OrderBy(orderByString).
                 Select(selects).
                 ToPageList(pageIndex != null && pageIndex.Value > 0 ? pageIndex.Value : 1, pageSize != null && pageSize.Value > 0 ? pageSize.Value : 10, ref count);
-            return list;
         }
         #endregion
         #region 查询
@@ -94,8 +92,7 @@ namespace WinMRDCToolLibrary.DB
         /// <returns></returns>
         public ISugarQueryable<T> Data<T>() where T : class, new()
         {
-            var list = Sugardb.Queryable<T>();
-            return list;
+            return Sugardb.Queryable<T>();
         }
         #endregion
         #region 单行插入
@@ -236,8 +233,7 @@ namespace WinMRDCToolLibrary.DB
             {
                 parms = new List<SugarParameter>();
             }
-            var list = Sugardb.Ado.SqlQuery<T>(sql, parms);
-            return list;
+            return Sugardb.Ado.SqlQuery<T>(sql, parms);
         }
 
         #endregion 获取列表数据

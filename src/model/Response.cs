@@ -66,8 +66,7 @@ namespace WinMRDCToolLibrary
         public Object more { get; set; } = "";
         public override string ToString()
         {
-            var outputstr = string.Format("ok={0};msg={1};code={2};data={3}", ok,msg==null?"":msg,code==null?"":code, data==null?"":data);
-            return outputstr;
+            return string.Format("ok={0};msg={1};code={2};data={3}", ok,msg==null?"":msg,code==null?"":code, data==null?"":data);
         }
 
         

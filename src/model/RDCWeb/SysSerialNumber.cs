@@ -145,8 +145,7 @@ namespace WinMRDCToolLibrary.Model.RDCWeb
         public static List<SysSerialNumber> getList(int user_id)
         {
             DBGenerics g = new DBGenerics(DBCatalog.MRDCWeb);
-            List<SysSerialNumber> lst = g.Data<SysSerialNumber>().Where(t => t.user_id == user_id).ToList();
-            return lst;
+            return g.Data<SysSerialNumber>().Where(t => t.user_id == user_id).ToList();
         }
 
         public static SysSerialNumber getNumberByPayInfo(string pay_method, string order_sn)
