@@ -93,11 +93,11 @@ namespace WinMRDCToolLibrary.Common
                 if (Encode == null)
                 {
                     Encode = Encoding.GetEncoding("utf-8"); //默认utf-8
-                    bte = Encoding.UTF8.GetBytes(postDataStr.ToString());
+                    bte = Encoding.UTF8.GetBytes(postDataStr);
                 }
                 else
                 {
-                    bte = Encode.GetBytes(postDataStr.ToString());
+                    bte = Encode.GetBytes(postDataStr);
                 }
 
                 System.GC.Collect();
